@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Nullify : MonoBehaviour {
+    void Start() {
+    }
+
+    void Update() {
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SmokeGenerateAfterDestroy : MonoBehaviour {
+	public GameObject _instantiateSmoke;
+    /// <summary>
+    /// Each Explode-tagged entry spawns smoke at this object's pose.
+    /// </summary>
+    void OnTriggerEnter(Collider other){
+		if (other.tag.Equals ("Explode")) {
+			if (_instantiateSmoke != null) {  
+				_instantiateSmoke  = Instantiate (_instantiateSmoke , transform.position, transform.rotation) as GameObject;  
+				StartCoroutine (SmkDestroy(_instantiateSmoke));
+			}
+		}
+	}
+	/// <summary>
+	/// The spawned smoke is removed 0.5 s after it appears.
+	/// </summary>
+	IEnumerator SmkDestroy(GameObject pref){
+		yield return new WaitForSeconds (0.5f);
+		Destroy (pref);
+	}
+}
