@@ -10,8 +10,8 @@ public class SmokeGenerateAfterDestroy : MonoBehaviour {
     void OnTriggerEnter(Collider other){
 		if (other.tag.Equals ("Explode")) {
 			if (_instantiateSmoke != null) {  
-				_instantiateSmoke  = Instantiate (_instantiateSmoke , transform.position, transform.rotation) as GameObject;  
-				StartCoroutine (SmkDestroy(_instantiateSmoke));
+				GameObject smoke = Instantiate (_instantiateSmoke , transform.position, transform.rotation) as GameObject;  
+				StartCoroutine (SmkDestroy(smoke));
 			}
 		}
 	}

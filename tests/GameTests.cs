@@ -171,4 +171,22 @@ public class GameTests {
 		AssertFailedAfter (1.2f);
 		Assert.False (target.PlayerControls.activeSelf);
 	}
+
+	[Fact]
+	public void EveryExplodeEntrySpawnsSmokeForHalfASecond () {
+		var smoke = game.Smoke;
+		var prefab = smoke._instantiateSmoke;
+		Game.Enter (smoke, "Player");
+		Assert.Null (GameObject.Find ("Smoke(Clone)"));
+		for (int i = 0; i < 2; i++) {
+			Game.Enter (smoke, "Explode");
+			var copy = GameObject.Find ("Smoke(Clone)");
+			Assert.Equal (smoke.transform.position, copy.transform.position);
+			game.Step (0.4f);
+			Assert.True (copy);
+			game.Step (0.6f);
+			Assert.False (copy);
+		}
+		Assert.True (prefab && prefab == smoke._instantiateSmoke);
+	}
 }
