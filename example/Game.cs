@@ -129,7 +129,7 @@ public class Game {
 
 	// A collider with this tag enters the trigger.
 	public static void Enter (Component trigger, string tag) {
-		var other = Add<Collider> (true, tag);
+		var other = Add<Collider> ();
 		other.gameObject.tag = tag;
 		trigger.gameObject.SendMessage ("OnTriggerEnter", other);
 	}

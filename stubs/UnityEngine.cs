@@ -66,7 +66,6 @@ namespace UnityEngine {
 	}
 
 	public class Component : Object {
-		internal bool awoke, started;
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
@@ -79,6 +78,7 @@ namespace UnityEngine {
 	}
 	public class Behaviour : Component { public bool enabled = true; }
 	public class MonoBehaviour : Behaviour {
+		internal bool awoke, started;
 		public void StartCoroutine (IEnumerator routine) => PlayerLoop.Run (this, routine);
 		public void StartCoroutine (string methodName) => StartCoroutine ((IEnumerator)PlayerLoop.Call (this, methodName));
 	}
