@@ -143,12 +143,11 @@ public class Game {
 		Enter (game.TruckDrop, "Truck");
 		CF2Input.PressButton ("Fire");
 		Enter (game.Boss, "Player");
-		game.Distance.PlayerAICar.transform.position = new Vector3 (0, 0, 40);
 		game.Step (3.5f);
 		Enter (game.Smoke, "Explode");
 		Enter (game.StopCar, "AI");
 		Enter (game.Target, "Flesh");
-		Console.WriteLine ($"Level 3: {game.Instructions.InstructionsText.text} Timer {game.LevelTimer.time.text}, bullet speed {GameObject.Find ("Bullet(Clone)").GetComponent<Rigidbody> ().velocity.z}, distance {game.Distance.DistanceText.text}");
+		Console.WriteLine ($"Level 3: {game.Instructions.InstructionsText.text} Timer {game.LevelTimer.time.text}, bullet speed {GameObject.Find ("Bullet(Clone)").GetComponent<Rigidbody> ().velocity.z}, distance {game.Distance.DistanceText.text}, boss {game.Boss.BossDestination.activeSelf}, smoke {GameObject.Find ("Smoke(Clone)") != null}, AI car stopped {game.StopCar.PlayerAICar.isKinematic}");
 		game.Step (2);
 		Console.WriteLine ($"Failed menu shown {game.Target.LevelFailedMenu.activeSelf}, time scale {Time.timeScale}");
 	}

@@ -114,7 +114,7 @@ namespace UnityEngine {
 	public static class Time {
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1f;
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 	}
 	public class WaitForSeconds {
 		internal float seconds;

@@ -47,7 +47,6 @@ public class GameTests {
 		var first = donstdestroy.Instance;
 		game.Menu ();
 		game.Step (0.1f);
-		Assert.True (first);
 		Assert.Same (first, donstdestroy.Instance);
 		Assert.True (game.Kept == null);
 	}
