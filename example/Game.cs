@@ -117,7 +117,7 @@ public class Game {
 	public void Step (float seconds) {
 		for (int i = (int)Math.Round (seconds * 30); i > 0; i--) {
 			PlayerLoop.Frame (1f / 30);
-			// A script's scene load dropped this scene's objects: build the loaded one.
+			// A script loaded a scene: build it.
 			if (Loading == null) {
 				if (SceneManager.GetActiveScene ().name == "Menu")
 					Menu ();

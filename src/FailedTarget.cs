@@ -14,7 +14,8 @@ public class FailedTarget : MonoBehaviour {
     private void OnTriggerEnter(Collider other) {
         Debug.Log(other.tag);
         // Only fires when LevelName's object is named exactly "Level 3".
-        if (other.tag.Equals("Flesh") && LevelName.name.Equals("Level 3")) {
+        if (other.tag.Equals("Flesh") && LevelName.name.Equals("Level 3") && enabled) {
+            enabled = false;
             StartCoroutine(levelFailed());
         }
     }

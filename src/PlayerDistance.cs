@@ -44,7 +44,8 @@ public class PlayerDistance : MonoBehaviour {
 			TooFarText.SetActive (false);
 		}
 		// Fill 0 means under 1 unit apart; fill 1 means 50 units.
-		if (BarLeft.fillAmount == 0f || BarLeft.fillAmount == 1f) {
+		if ((BarLeft.fillAmount == 0f || BarLeft.fillAmount == 1f) && !this.isOver) {
+			this.isOver = true;
 			StartCoroutine(Failed ());
 		}
 		

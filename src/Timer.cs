@@ -20,6 +20,7 @@ public class Timer : MonoBehaviour {
 		
 		} else if (TimeOfLevel <= 0) {
 			StartCoroutine (this.LevelFailed ());
+			enabled = false;
 		}
 
 	}

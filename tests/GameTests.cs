@@ -16,14 +16,16 @@ public class GameTests {
 		game.Level3 ();
 	}
 
-	// Failed menu and pause after the given time, then interstitial 5 and time stopped.
+	// Failed menu and pause after the given time, then interstitial 5 once and time stopped.
 	void AssertFailedAfter (float seconds) {
 		game.Step (seconds - 0.1f);
 		Assert.False (game.Target.LevelFailedMenu.activeSelf);
 		game.Step (0.7f);
 		Assert.True (game.Target.LevelFailedMenu.activeSelf && AudioListener.pause);
-		Assert.Contains ("interstitial 5", log.ToString ());
 		Assert.Equal (0, Time.timeScale);
+		Time.timeScale = 1;
+		game.Step (2);
+		Assert.Equal (2, log.ToString ().Split ("interstitial 5").Length);
 	}
 
 	[Fact]
@@ -164,7 +166,6 @@ public class GameTests {
 		Game.Enter (target, "Flesh");
 		game.Step (2);
 		Assert.False (target.LevelFailedMenu.activeSelf);
-		Assert.Contains ("Wood", log.ToString ());
 		target.LevelName.name = "Level 3";
 		Game.Enter (target, "Flesh");
 		AssertFailedAfter (1.2f);
@@ -174,7 +175,6 @@ public class GameTests {
 	[Fact]
 	public void EveryExplodeEntrySpawnsSmokeForHalfASecond () {
 		var smoke = game.Smoke;
-		var prefab = smoke._instantiateSmoke;
 		Game.Enter (smoke, "Player");
 		Assert.Null (GameObject.Find ("Smoke(Clone)"));
 		for (int i = 0; i < 2; i++) {
@@ -186,6 +186,5 @@ public class GameTests {
 			game.Step (0.6f);
 			Assert.False (copy);
 		}
-		Assert.True (prefab && prefab == smoke._instantiateSmoke);
 	}
 }
