@@ -16,7 +16,7 @@ public class Timer : MonoBehaviour {
 		
 		if (TimeOfLevel > 0) {
 			// Cast truncates: 125.7 s shows as "2 : 05".
-			time.text = ToMiutesSeconds((int)TimeOfLevel);
+			time.text = ToMinutesSeconds((int)TimeOfLevel);
 		
 		} else if (TimeOfLevel <= 0) {
 			StartCoroutine (this.LevelFailed ());
@@ -25,7 +25,7 @@ public class Timer : MonoBehaviour {
 
 	}
 
-	string ToMiutesSeconds (int time)
+	string ToMinutesSeconds (int time)
 	{
 		int minutes = time / 60;
 		int seconds = time % 60;
