@@ -10,11 +10,8 @@ public class PlayerDistance : MonoBehaviour {
 	public Image BarLeft;
 	float dist;
 	public StopCarAgent StopAgentCarScript;
-	bool isKinematics;
 	public GameObject TooNearText;
 	public GameObject TooFarText;
-	bool pos = false;
-	bool neg = false;
 	public GameObject RFPSControl;
 	bool isOver;
 	void Awake () {
@@ -28,10 +25,8 @@ public class PlayerDistance : MonoBehaviour {
 		// Cast truncates to whole units, so the bar moves in steps of 0.02.
 		dist = (int)Vector3.Distance (this.transform.position, PlayerAICar.transform.position);
 		DistanceText.text = "" + dist;
-		bool isOver = false;
-		bool neg = false;
 		// Two percent per unit: 10 units gives 0.2, 50 units fills the bar.
-		BarLeft.fillAmount = (float)(2 *dist) / 100f;
+		BarLeft.fillAmount = 2 * dist / 100f;
 		// Up to 7 units (0.14) shows too-near; from 33 units (0.66) shows too-far.
 		if (BarLeft.fillAmount <= 0.15f) {
 			TooNearText.SetActive (true);
@@ -44,8 +39,8 @@ public class PlayerDistance : MonoBehaviour {
 			TooFarText.SetActive (false);
 		}
 		// Fill 0 means under 1 unit apart; fill 1 means 50 units.
-		if ((BarLeft.fillAmount == 0f || BarLeft.fillAmount == 1f) && !this.isOver) {
-			this.isOver = true;
+		if ((BarLeft.fillAmount == 0f || BarLeft.fillAmount == 1f) && !isOver) {
+			isOver = true;
 			StartCoroutine(Failed ());
 		}
 		
