@@ -14,7 +14,7 @@ public class StartLoading : MonoBehaviour {
 		// Adds 1/15 per second, so the bar fills in about 15 s.
 		filled.fillAmount = filled.fillAmount + (0.06666667f * Time.deltaTime);
 		// fillAmount clamps at 1, so this equality is reached.
-		if (filled.fillAmount == 1f) {;
+		if (filled.fillAmount == 1f) {
 			if (LevelName.name.Equals ("Menu")) {
 				mainMenu.SetActive (true);
 				filled.fillAmount = 0f;
