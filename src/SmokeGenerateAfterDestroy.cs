@@ -18,8 +18,8 @@ public class SmokeGenerateAfterDestroy : MonoBehaviour {
 	/// <summary>
 	/// The spawned smoke is removed 0.5 s after it appears.
 	/// </summary>
-	IEnumerator SmkDestroy(GameObject pref){
+	IEnumerator SmkDestroy(GameObject smoke){
 		yield return new WaitForSeconds (0.5f);
-		Destroy (pref);
+		Destroy (smoke);
 	}
 }
