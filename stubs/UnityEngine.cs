@@ -169,9 +169,8 @@ namespace UnityEngine {
 					Call (script, "Update");
 				}
 			foreach (var routine in waiting)
-				if (routine.owner == null)
-					routines.Remove (routine);
-				else if (routine.owner.gameObject.activeSelf && (routine.wait -= Time.deltaTime) <= 0 && !MoveOn (routine))
+				// As in Unity, a coroutine ends once its object is destroyed or inactive.
+				if (routine.owner == null || !routine.owner.gameObject.activeSelf || (routine.wait -= Time.deltaTime) <= 0 && !MoveOn (routine))
 					routines.Remove (routine);
 		}
 	}
