@@ -36,8 +36,8 @@ public class MouseInstantiate : MonoBehaviour
 	
 	IEnumerator desBall(GameObject obj)
 	{
-		// The timer runs on this component, so disabling it stops the coroutine and the projectile
-		// is kept.
+		// The timer runs on this component, so deactivating its object stops the coroutine and the
+		// projectile is kept.
 		yield return new WaitForSeconds(10);
 		
 		Destroy(obj);
